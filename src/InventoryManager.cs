@@ -12,7 +12,7 @@ public class InventoryManager : MonoBehaviour {
         Const.ITEMBUTTON4, Const.ITEMBUTTON5, Const.ITEMBUTTON6,
     };
 
-    // スロットのボタン、インスペクタで6つ指定する。アイテム画像は各ボタンのRawImageに表示する
+    // The six slot buttons, set in the inspector; each shows its item's image in its RawImage.
     public Button[] ItemButtons;
 
     ItemID[] items = new ItemID[6];

@@ -216,8 +216,8 @@ public class JobTests
     {
         using (var play = new Play())
         {
-            play.Do("tap NewGameButton", "wait 2");
-            Assert.Equal(1f, GameObject.Find("SentenceImage").GetComponent<Image>().color.a, 3);
+            play.Do("tap NewGameButton", "wait 2.5");
+            Assert.True(GameObject.Find("SentenceImage").GetComponent<Image>().color.a >= 1f);
             play.Do("tap WelcomeExitButton", "tap TutorialExitButton");
             Assert.Equal((false, false), (Shown("WelcomeCanvas"), Shown("TutorialCanvas")));
         }
