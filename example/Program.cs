@@ -111,7 +111,7 @@ public static class Program
         Engine.SceneObjects.Select(go => go.GetComponent<T>()).Where(control => control && CanSee(control.gameObject));
 
     static T Control<T>(string nameOrPath) where T : Component =>
-        Controls<T>().FirstOrDefault(control => Engine.Named(nameOrPath).Contains(control.gameObject));
+        Engine.Named(nameOrPath).Select(go => go.GetComponent<T>()).FirstOrDefault(control => control && CanSee(control.gameObject));
 
     // A control's name, with its parent's where another control in sight has the same name.
     static string Label(Component control)
