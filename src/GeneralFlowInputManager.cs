@@ -136,10 +136,8 @@ public class GeneralFlowInputManager : MonoBehaviour {
 	void ChechAns(){
 
 		// A sequence that is too short just waits for more input. A full-length mismatch clears
-		// the digits and starts over.
+		// the digits and starts over, and so does a longer one, which only enter mode can hold.
 		if(AnsList.Count == CurrentVals.Count){
-			// Extra digits beyond the answer length are never cleared in enter mode, so the player
-			// must leave the view to reset.
 			for(int i=0; i < AnsList.Count; i++){
 				if(AnsList[i] != CurrentVals[i] ){
 					CurrentVals.Clear();
@@ -147,6 +145,7 @@ public class GeneralFlowInputManager : MonoBehaviour {
 				}
 			}
 		}else{
+			if(CurrentVals.Count > AnsList.Count) CurrentVals.Clear();
 			return;
 		}
 
@@ -190,7 +189,7 @@ public class GeneralFlowInputManager : MonoBehaviour {
 
 	// 入力終了状態に入っているか
 	bool CheckForInputFinishOrNot (){
-		if(gameMan.HasFlag(RelatedGameFlag)){
+		if(RelatedGameFlag == GameFlag.LocalFlag ? gameMan.HasFlag(LocalFlag) : gameMan.HasFlag(RelatedGameFlag)){
 			gameMan.ChangeFOV(NextFOV);
 			return true;
 		}else{
