@@ -241,12 +241,13 @@ public class GameManager : MonoBehaviour
 							// AddFlag or ToggleFlag already reflects the lost item.
 							InventoryManager.Instance.LostItemID(ap.item);
 						}
-						if(ap.tempShowFOV) StartCoroutine("ShowFovForTemp", ap.tempShowFOV);
 						if(ap.ToggleFlag){
 							ToggleFlag(ap);
 						}else{
 							AddFlag(ap);
 						}
+						// After the flag change, so that its UpdateView does not bring back the hidden action points.
+						if(ap.tempShowFOV) StartCoroutine("ShowFovForTemp", ap.tempShowFOV);
 						soundMan.PlaySound(ap.sound);
 					}else{
 						// 持っていなかった
@@ -757,7 +758,7 @@ public class GameManager : MonoBehaviour
 			FirebaseAnalytics.ParameterAchievementId, "Game_Cleared");
 
 		// Music is faded to 0 for the ending jingle. ShowReviewView fades it back to 1 after 5
-		// seconds, which ignores the saved music volume.
+		// seconds; the saved music volume is PlaylistMasterVolume, which applies on top of the fade.
 		MasterAudio.FadeAllPlaylistsToVolume(0,1);
 		MasterAudio.PlaySound("All Clear_004");
 		EndingCanvas.enabled = true;
