@@ -310,9 +310,9 @@ public class GameManager : MonoBehaviour
 	// View連る
 	// =====================
 
-	public void ChangeView (View distView)
+	public void ChangeView (View destView)
 	{
-		CurrentView = distView;
+		CurrentView = destView;
 		UpdateView();
 	}
 
@@ -328,7 +328,7 @@ public class GameManager : MonoBehaviour
 		DeactivateRealTimeView();
 		DeactiveDiffImage();
 		DeactiveButtonImage();
-		DeactiveMultiFlagCanvs();
+		DeactiveMultiFlagCanvas();
 	}
 
 	void DeactivateRealTimeView(){
@@ -350,7 +350,7 @@ public class GameManager : MonoBehaviour
 		ButtonImage.gameObject.SetActive(false);
 	}
 
-	void DeactiveMultiFlagCanvs(){
+	void DeactiveMultiFlagCanvas(){
 		MultiFlagCanvas.enabled = false;
 	}
 
@@ -566,7 +566,7 @@ public class GameManager : MonoBehaviour
 	{
 		this.Flags |= (GameFlag)flag;
 		SaveFlags();
-		CheckAndInvokeEvnetByFlagAdded(flag);
+		CheckAndInvokeEventByFlagAdded(flag);
 		return this.Flags;
 	}
 
@@ -644,7 +644,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	// ゲーム状態のフラグが変化した時に便利なメソッドを呼び出しておく
-	void CheckAndInvokeEvnetByFlagAdded(GameFlag flag)
+	void CheckAndInvokeEventByFlagAdded(GameFlag flag)
 	{
 		// GameFlagに表示途中フェーズの情報は表示しないため、あえて値として排他的に持たせるエネムを利用して、条件分けを使わずに分岐している
 		if (IsMainGameStateFlag(flag))

@@ -36,7 +36,7 @@ public class GeneralFlowInputManager : MonoBehaviour {
 
 
 	// キーパッドのボタンを専用の入れ物にところてん式にずらす、最初はすべて0に仕けておく
-	List<Button> IncreseButtons = new List<Button>();
+	List<Button> DigitButtons = new List<Button>();
 	List<int> CurrentVals = new List<int>();
 
 	public List<int> AnsList = new List<int>();
@@ -101,7 +101,7 @@ public class GeneralFlowInputManager : MonoBehaviour {
 			btn.onClick.AddListener(()=>OnButtonClicked(tmp));
 
 
-			IncreseButtons.Add(btn);
+			DigitButtons.Add(btn);
 
 		}
 
@@ -133,7 +133,7 @@ public class GeneralFlowInputManager : MonoBehaviour {
 		CurrentVals.Clear();
 	}
 
-	void ChechAns(){
+	void CheckAns(){
 
 		// A sequence that is too short just waits for more input. A full-length mismatch clears
 		// the digits and starts over, and so does a longer one, which only enter mode can hold.
@@ -176,7 +176,7 @@ public class GeneralFlowInputManager : MonoBehaviour {
 		var num = btnID - 1; // 1稼働の数字を0距動に合わせる
 		CurrentVals.Add(num);
 		if(! HasEnterButton){
-			ChechAns();
+			CheckAns();
 		}
 	}
 
@@ -184,7 +184,7 @@ public class GeneralFlowInputManager : MonoBehaviour {
 	public　void OnEnterClicked(){
 		soundMan.PlaySound(this.buttonSoundID);
 		if(CheckForInputFinishOrNot()) return;
-		ChechAns();
+		CheckAns();
 	}
 
 	// 入力終了状態に入っているか

@@ -23,7 +23,7 @@ public class OverlayViewManager : MonoBehaviour
     public Slider SEVolumeSlider;
 
     private const string ANDROID_STORE_URL = "http://play.google.com/store/apps/details?id={0}";
-    private const string IOS_SOTRE_URL = "itms-apps://itunes.apple.com/app/id{0}";
+    private const string IOS_STORE_URL = "itms-apps://itunes.apple.com/app/id{0}";
     private const string IOS_APP_ID = "YOUR_IOS_APP_ID";
     private const string ANDROID_AUTHOR_URL = "https://play.google.com/store/apps/dev?id=YOUR_DEVELOPER_ID";
     private const string IOS_AUTHOR_URL = "itms-apps://itunes.apple.com/us/developer/example-developer/idYOUR_DEVELOPER_ID";
@@ -130,7 +130,7 @@ public class OverlayViewManager : MonoBehaviour
     {
         string url = String.Empty;
     #if UNITY_IOS
-		url = IOS_SOTRE_URL;
+		url = IOS_STORE_URL;
 		url = String.Format(url, IOS_APP_ID);
     #elif UNITY_ANDROID
         url = ANDROID_STORE_URL;
@@ -142,7 +142,7 @@ public class OverlayViewManager : MonoBehaviour
         }
         else
         {
-            Debug.Log("Somthing went wrong");
+            Debug.Log("Something went wrong");
         }
     }
 

@@ -46,7 +46,7 @@ public class StartUpMenuManager : MonoBehaviour
         CreditExitButton.onClick.AddListener(CreditExitPressed);
 }
 
-#region Boutton Controller
+#region Button Controller
 
     /// <summary>
     /// With saved progress, asks before wiping it; on first play it resets straight away.
