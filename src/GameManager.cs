@@ -67,7 +67,6 @@ public class GameManager : MonoBehaviour
 
 	// アクションポイントの数は、for文繰り返しで毎回取るまでもないので変数にしておく
 	int button_num = 6;
-	Vector2 zerozero = new Vector2(0f,0f);
 
 	// 外部から参照できるのはGetter以下のプロパティだけにして、1インスタンスのみの制約中に定義します
 	void Awake()
@@ -502,8 +501,8 @@ public class GameManager : MonoBehaviour
 		// This assumes at least button_num (6) buttons exist under MainViewImage.
 		for (int j = button_num - 1; j >= i; j--) {
 			RectTransform APButtonRectTransforms = APButtons[j].gameObject.GetComponent<RectTransform>();
-			APButtonRectTransforms.anchoredPosition = zerozero;
-			APButtonRectTransforms.sizeDelta = zerozero;
+			APButtonRectTransforms.anchoredPosition = Vector2.zero;
+			APButtonRectTransforms.sizeDelta = Vector2.zero;
 		}
 	}
 	// アクションポイントを無効化する
@@ -512,8 +511,8 @@ public class GameManager : MonoBehaviour
 		// すべてのボタンの位置とサイズをゼロにしておく
 		for (int j = 0; j < button_num; j++) {
 			RectTransform APButtonRectTransforms = APButtons[j].gameObject.GetComponent<RectTransform>();
-			APButtonRectTransforms.anchoredPosition = zerozero;
-			APButtonRectTransforms.sizeDelta = zerozero;
+			APButtonRectTransforms.anchoredPosition = Vector2.zero;
+			APButtonRectTransforms.sizeDelta = Vector2.zero;
 		}
 	}
 
@@ -543,7 +542,7 @@ public class GameManager : MonoBehaviour
 						// share one camera instance.
 						if(!RealCameraDic.ContainsKey(views[j].name)){
 
-							GameObject camera = Instantiate(views[j].ViewCamera) as GameObject;
+							GameObject camera = Instantiate(views[j].ViewCamera);
 							RealCameraDic.Add(views[j].name, camera);
 							// 直接書き換えると、ビュー移動時に1フレーム表示される
 							Canvas can = camera.transform.Find("Canvas").GetComponent<Canvas>();
@@ -564,7 +563,7 @@ public class GameManager : MonoBehaviour
 
 	public GameFlag AddFlag(GameFlag flag)
 	{
-		this.Flags |= (GameFlag)flag;
+		this.Flags |= flag;
 		SaveFlags();
 		CheckAndInvokeEventByFlagAdded(flag);
 		return this.Flags;
@@ -572,7 +571,7 @@ public class GameManager : MonoBehaviour
 
 	public LocalFlag AddFlag(LocalFlag flag)
 	{
-		this.localFlags |= (LocalFlag)flag;
+		this.localFlags |= flag;
 		SaveFlags();
 		UpdateView();
 		return this.localFlags;
@@ -597,7 +596,7 @@ public class GameManager : MonoBehaviour
 
 	public LocalFlag RemoveFlag(LocalFlag flag)
 	{
-		this.localFlags &= ~ (LocalFlag)flag;
+		this.localFlags &= ~flag;
 		SaveFlags();
 		UpdateView();
 		return this.localFlags;
@@ -690,7 +689,6 @@ public class GameManager : MonoBehaviour
 	// 次に必要なフラグを探す
 	public GameFlag FindNextMainGameFlag()
 	{
-		GameFlag nextFlag = GameFlag.NONE;
 		foreach (GameFlag gameStateFlag in System.Enum.GetValues(typeof(GameFlag)))
 		{
 			// Returns the first enum value, in declaration order, whose bits are not all held. A
@@ -699,7 +697,6 @@ public class GameManager : MonoBehaviour
 			{
 				return gameStateFlag;
 			}
-			nextFlag = gameStateFlag;
 		}
 		return GameFlag.NONE;
 	}

@@ -9,12 +9,12 @@ using System.Collections.Generic;
 public class OverlayViewManager : MonoBehaviour
 {
     // public button
-    public UnityEngine.UI.Button SettingButton;
+    public Button SettingButton;
     public Canvas SettingViewCanvas;
-    UnityEngine.UI.Button CloseButton;
-    public UnityEngine.UI.Button CameraButton;
+    Button CloseButton;
+    public Button CameraButton;
     public Canvas ShutterCanvas;
-    public UnityEngine.UI.Button AlbumButton;
+    public Button AlbumButton;
     public Canvas AlbumCanvas;
     public Canvas WelcomeCanvas;
     public Canvas ReviewCanvas;
