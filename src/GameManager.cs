@@ -710,11 +710,11 @@ public class GameManager : MonoBehaviour
 	public void SaveFlags()
 	{
 		// Any save marks first_play, including flag changes made during play.
-		PlayerPrefs.SetInt("first_play", 1);
+		PlayerPrefs.SetInt(Const.FIRSTPLAY, 1);
 
 		// PlayerPrefにフラグを整数型で保存しておく
-		PlayerPrefs.SetInt("flags", (int)this.Flags);
-		PlayerPrefs.SetInt("local_flags", (int)this.localFlags);
+		PlayerPrefs.SetInt(Const.FLAGS, (int)this.Flags);
+		PlayerPrefs.SetInt(Const.LOCALFLAGS, (int)this.localFlags);
 		PlayerPrefs.Save();
 	}
 
@@ -722,8 +722,8 @@ public class GameManager : MonoBehaviour
 	{
 		// Without a save, both sets start at the value 1 rather than NONE, so the bit worth 1 is
 		// set from the first launch.
-		this.Flags = (GameFlag)PlayerPrefs.GetInt("flags", 1); // 保存がなければ、最初から始める
-		this.localFlags = (LocalFlag)PlayerPrefs.GetInt("local_flags", 1);
+		this.Flags = (GameFlag)PlayerPrefs.GetInt(Const.FLAGS, 1); // 保存がなければ、最初から始める
+		this.localFlags = (LocalFlag)PlayerPrefs.GetInt(Const.LOCALFLAGS, 1);
 	}
 
 	public void LoadSaveData(){
@@ -734,15 +734,15 @@ public class GameManager : MonoBehaviour
 
 	public void SaveVolumes()
 	{
-		PlayerPrefs.SetFloat("music_volume", MasterAudio.PlaylistMasterVolume );
-		PlayerPrefs.SetFloat("se_volume", MasterAudio.MasterVolumeLevel );
+		PlayerPrefs.SetFloat(Const.VOLUME, MasterAudio.PlaylistMasterVolume );
+		PlayerPrefs.SetFloat(Const.SE_VOLUME, MasterAudio.MasterVolumeLevel );
 		PlayerPrefs.Save();
 	}
 
 	public void LoadVolumes()
 	{
-		MasterAudio.PlaylistMasterVolume = PlayerPrefs.GetFloat("music_volume", 0.4f);
-		MasterAudio.MasterVolumeLevel  =  PlayerPrefs.GetFloat("se_volume", 1);
+		MasterAudio.PlaylistMasterVolume = PlayerPrefs.GetFloat(Const.VOLUME, 0.4f);
+		MasterAudio.MasterVolumeLevel  =  PlayerPrefs.GetFloat(Const.SE_VOLUME, 1);
 	}
 
 

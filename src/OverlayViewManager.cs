@@ -43,7 +43,7 @@ public class OverlayViewManager : MonoBehaviour
         AlbumButton.onClick.AddListener(AlbumButtonPressed);
         ReviewCanvas = transform.Find("ReviewCanvas").GetComponent<Canvas>();
 
-        if(PlayerPrefs.GetInt("first_play")==0)
+        if(PlayerPrefs.GetInt(Const.FIRSTPLAY)==0)
         {
             WelcomeCanvas.enabled=true;
         }
