@@ -1,4 +1,4 @@
-// The rules that the jobs rest on, related cases grouped.
+// The rules that the gameplay rests on, related cases grouped.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,5 @@
-// One short test a job, played from the start menu through the example's scenes and room.
+// One short test for each thing the game does, played from the start menu through the example's
+// scenes and room.
 using System.Linq;
 using DarkTonic.MasterAudio;
 using UnityEngine;
@@ -6,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-public class JobTests
+public class GameplayTests
 {
     [Fact]
     public void NewGameStartsAtOnceOnAFirstPlay()
