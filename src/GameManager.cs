@@ -245,7 +245,8 @@ public class GameManager : MonoBehaviour
 						}else{
 							AddFlag(ap);
 						}
-						// After the flag change, so that its UpdateView does not bring back the hidden action points.
+						// After the flag change, so that its UpdateView does not bring back the hidden
+						// action points.
 						if(ap.tempShowFOV) StartCoroutine("ShowFovForTemp", ap.tempShowFOV);
 						soundMan.PlaySound(ap.sound);
 					}else{
